@@ -35,7 +35,7 @@ namespace UnityEngine {
     }
 
     public struct Vector2 {
-        public float x, y;
+        public float y;
     }
 
     public struct Quaternion {
