@@ -74,11 +74,12 @@ public class Jobs {
 
     [Fact]
     public void MinionGoesAfterTheHeroAndTheyFight() {
-        Run("press Start", "frames 1", "click 140 340", "frames 6");
+        Run("press Start", "frames 1", "click 140 340", "frames 26");
         GameObject minion = GameObject.FindGameObjectWithTag("Minion");
         Assert.True(Vector3.Distance(minion.transform.position, Hero().transform.position) < 2);
-        Assert.True(Hero().GetComponent<EntityProperties>().Health < 100);
-        Assert.True(minion.GetComponent<EntityProperties>().Health < 150);
+        // A strike a second each, whatever the frame rate: the Goblin's 15 three times, the Squire's 10 twice.
+        Assert.Equal(55, Hero().GetComponent<EntityProperties>().Health);
+        Assert.Equal(130, minion.GetComponent<EntityProperties>().Health);
     }
 
     [Fact]

@@ -8,6 +8,8 @@ public class HeroAI : MonoBehaviour {
     
     float MoveTimer;
     float MoveTimeout = 2;
+    float AttackTimer = 1;
+    float AttackTimeout = 1;
 
     bool IsAttacking;
     GameObject closestMinion;
@@ -43,8 +45,13 @@ public class HeroAI : MonoBehaviour {
             Debug.Log("Hero is attacking and has closest minon");
 
             HeroGameObject.GetComponent<Animator>().SetTrigger("idle");
-            closestMinion.GetComponent<EntityProperties>().Attacked(GetComponent<EntityProperties>().Strength);
+            if (AttackTimer >= AttackTimeout)
+            {
+                closestMinion.GetComponent<EntityProperties>().Attacked(GetComponent<EntityProperties>().Strength);
+                AttackTimer = 0;
+            }
         }
+        AttackTimer += Time.deltaTime;
         
         if(!IsAttacking) {
             if (Agent.hasPath)

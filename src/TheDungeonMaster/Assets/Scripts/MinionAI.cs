@@ -4,6 +4,8 @@ public class MinionAI : MonoBehaviour {
     NavMeshAgent Agent;
     float recalcTimer = 0;
     float recalcTimeout = 1;
+    float attackTimer = 1;
+    float attackTimeout = 1;
 
     bool IsAttacking = false;
     bool IsStopped = false;
@@ -54,9 +56,11 @@ public class MinionAI : MonoBehaviour {
             }
         }
 
-        if (IsAttacking) {
+        if (IsAttacking && attackTimer >= attackTimeout) {
             targetedHero.GetComponent<EntityProperties>().Attacked(GetComponent<EntityProperties>().Strength);
+            attackTimer = 0;
         }
+        attackTimer += Time.deltaTime;
         recalcTimer += Time.deltaTime;
     }
 }
