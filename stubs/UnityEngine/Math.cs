@@ -22,7 +22,7 @@ namespace UnityEngine {
 
         public static float Distance(Vector3 a, Vector3 b) {
             Vector3 d = a - b;
-            return (float)System.Math.Sqrt(d.x * d.x + d.y * d.y + d.z * d.z);
+            return System.MathF.Sqrt(d.x * d.x + d.y * d.y + d.z * d.z);
         }
 
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t) {

@@ -134,8 +134,8 @@ namespace UnityEngine {
         public Quaternion rotation = Quaternion.identity;
 
         public void Rotate(Vector3 axis, float angle, Space relativeTo) {
-            float length = Vector3.Distance(axis, Vector3.zero), half = angle * (float)System.Math.PI / 360, s = (float)System.Math.Sin(half) / length;
-            rotation = rotation * new Quaternion(axis.x * s, axis.y * s, axis.z * s, (float)System.Math.Cos(half));
+            float length = Vector3.Distance(axis, Vector3.zero), half = angle * System.MathF.PI / 360, s = System.MathF.Sin(half) / length;
+            rotation = rotation * new Quaternion(axis.x * s, axis.y * s, axis.z * s, System.MathF.Cos(half));
         }
     }
 
